@@ -25,6 +25,7 @@ namespace Oratorio
 			MsSqlServer,
 			Postgres,
 			MySql,
+			H2,
 		}
 
 		// スキーマ情報取得にODBCの定数値を使用する

@@ -13,7 +13,7 @@ namespace Oratorio
     {
         public DatabaseContextOdbcMySQL(OdbcConnection connection) : base(connection)
         {
-			_productType = DatabaseContextCommon.ProductTypes.MySQL;
+			_productType = DatabaseContextCommon.ProductTypes.MySql;
 			_connection = connection;
 		}
 

@@ -6,6 +6,13 @@ using System.IO;
 namespace Oratorio
 {
     /// <summary>
+    /// LoginSettings の 1 件分 (キーと値)。
+    /// </summary>
+    public class LoginSettingData : Dictionary<string, string>
+    {
+    }
+
+    /// <summary>
     /// Entries are stored flat as "login.N.key" pairs, numbered from zero with no gaps.
     /// </summary>
     public class LoginSettings : List<LoginSettingData>

@@ -41,7 +41,7 @@ namespace Oratorio
         /// non-null in that case. Otherwise the exception message is added after the given text.
         /// The form is passed as owner of the dialog.
         /// </summary>
-        public static void ShowError(Form form, string message, Exception exception)
+        public static void ShowError(Form form, string message, Exception exception = null)
         {
             if (message == null)
             {

@@ -479,7 +479,9 @@ namespace Oratorio
                     for (int i = list.Count - 1; i >= 0; i--)
                     {
                         int index = list[i];
-                        gridView.Rows.RemoveAt(index);
+                        // Deleting the bound row removes it from the table as well; under Mono,
+                        // Rows.RemoveAt on a bound grid drops only the grid row.
+                        ((DataRowView)gridView.Rows[index].DataBoundItem).Delete();
                     }
 
                     try

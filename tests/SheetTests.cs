@@ -1,0 +1,230 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Oratorio.Tests
+{
+    /// <summary>
+    /// Table and query sheets (ScriptForm) on the test databases.
+    /// </summary>
+    public class SheetTests
+    {
+        static string Log(MainForm main)
+        {
+            return main.Controls.OfType<ScriptLogControl>().Single().Controls.OfType<RichTextBox>().Single().Text;
+        }
+
+        static int RowOf(DataGridView grid, object id)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && Convert.ToInt32(r.Cells[0].Value) == Convert.ToInt32(id)).Index;
+        }
+
+        [Theory]
+        [InlineData("pg")]
+        [InlineData("mariadb")]
+        public void TableGridWritesEditsDeletesAndPastesToTheTable(string db)
+        {
+            MainForm main = TestSupport.OpenMainForm(db);
+            DatabaseContext database = main.Database;
+            TestSupport.Execute(database, "DELETE FROM emp WHERE id >= 50");
+            TestSupport.Execute(database, "INSERT INTO emp (id, name, dept) VALUES (50, 'Edit', 'a')");
+            try
+            {
+                ScriptForm form = main.CreateGridForm(database.CurrentCatalogName, database.CurrentSchemaName, "emp", false);
+                DataGridView grid = form.GridCtrl;
+                ScriptFormGridControl control = TestSupport.Find<ScriptFormGridControl>(form, "_gridControl");
+
+                grid[2, RowOf(grid, 50)].Value = "edited";
+                Assert.Equal("edited", TestSupport.Scalar(database, "SELECT dept FROM emp WHERE id = 50"));
+
+                grid.ClearSelection();
+                grid.Rows[RowOf(grid, 50)].Selected = true;
+                Clipboard.SetText("60\tPasted\tp\r\n61\tTwo\t\r\n");
+                control.CallEditAction(ProgramUtility.CallEditActionModes.PASTE);
+                Assert.Equal("Pasted", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 60"));
+                Assert.Equal("Two", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 61"));
+
+                grid.ClearSelection();
+                grid.Rows[RowOf(grid, 50)].Selected = true;
+                var shown = TestSupport.Answering(() => control.CallEditAction(ProgramUtility.CallEditActionModes.DELETE), f => DialogResult.Yes);
+                Assert.Equal(new[] { "Remove record from database?" }, shown);
+                Assert.Equal(0L, Convert.ToInt64(TestSupport.Scalar(database, "SELECT COUNT(*) FROM emp WHERE id = 50")));
+            }
+            finally
+            {
+                TestSupport.Execute(database, "DELETE FROM emp WHERE id >= 50");
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void TableWithoutKeyCannotDeleteRows()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", "public", "memo", false);
+                Assert.False(form.GridCtrl.AllowUserToDeleteRows);
+                Assert.True(main.CreateGridForm("oradb", "public", "emp", false).GridCtrl.AllowUserToDeleteRows);
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void SeveralStatementsRunInOneTransactionThatIsCommittedOnlyWhenAsked()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            DatabaseContext database = main.Database;
+            try
+            {
+                ScriptForm form = main.CreateEditForm();
+                form.EditControl.TextBox.Text = "INSERT INTO memo VALUES ('tx', 'one');\r\nUPDATE memo SET tag = 'two' WHERE note = 'tx';";
+                var shown = TestSupport.Answering(form.ExecuteScript, f => DialogResult.No);
+                Assert.Equal(new[] { "Execute success.\r\nCommit transaction?" }, shown);
+                Assert.Equal(0L, Convert.ToInt64(TestSupport.Scalar(database, "SELECT COUNT(*) FROM memo WHERE note = 'tx'")));
+                Assert.Contains("-- #Rollback success.", Log(main));
+
+                TestSupport.Answering(form.ExecuteScript, f => DialogResult.Yes);
+                Assert.Equal("two", TestSupport.Scalar(database, "SELECT tag FROM memo WHERE note = 'tx'"));
+                Assert.Contains("-- #Update 1 record(s).", Log(main));
+                Assert.Contains("-- #Commit success.", Log(main));
+            }
+            finally
+            {
+                TestSupport.Execute(database, "DELETE FROM memo WHERE note = 'tx'");
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void EmptyScriptAndFailingStatementAreReported()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                ScriptForm form = main.CreateEditForm();
+                form.EditControl.TextBox.Text = " \r\n ";
+                Assert.Equal(new[] { "Input sql." }, TestSupport.Answering(form.ExecuteScript, f => DialogResult.OK));
+
+                form.AutoCommit = true;
+                form.EditControl.TextBox.Text = "UPDATE no_such_table SET x = 1";
+                var shown = TestSupport.Answering(form.ExecuteScript, f => DialogResult.OK);
+                Assert.StartsWith("Execute failed.\r\nUPDATE no_such_table SET x = 1\r\n", shown.Single());
+                Assert.Contains("-- #Execute failed. ", Log(main));
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void FindMovesToTheNextCellHoldingTheText()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", "public", "emp", false);
+                form.GridCtrl.CurrentCell = form.GridCtrl[0, 0];
+                int step = 0;
+                var shown = TestSupport.Answering(form.ShowFindForm, dialog =>
+                {
+                    FindTextForm find = dialog as FindTextForm;
+                    if (find == null)
+                    {
+                        return DialogResult.OK;
+                    }
+                    find.TargetText = ++step == 1 ? "BOB" : "nothing like it";
+                    return step <= 2 ? DialogResult.OK : DialogResult.Cancel;
+                });
+                Assert.Equal(new[] { "Find", "Find", "Not found.", "Find" }, shown);
+                Assert.Equal(1, form.GridCtrl.CurrentCell.RowIndex);
+                Assert.Equal(1, form.GridCtrl.CurrentCell.ColumnIndex);
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void FindColumnMovesTheCurrentCellToTheColumn()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", "public", "emp", false);
+                form.GridCtrl.CurrentCell = form.GridCtrl[0, 2];
+                TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(main, "_findColumnMenuItem").PerformClick, dialog =>
+                {
+                    ((FindColumnForm)dialog).ColumnName = "DEPT";
+                    return DialogResult.OK;
+                });
+                Assert.Equal(2, form.GridCtrl.CurrentCell.ColumnIndex);
+                Assert.Equal(2, form.GridCtrl.CurrentCell.RowIndex);
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void ScriptAndGridAreSavedToFiles()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                string folder = TestSupport.NewFolder();
+                ScriptForm form = main.CreateEditForm();
+                form.EditControl.TextBox.Text = "SELECT '日本語' AS word";
+                form.SaveFile(Path.Combine(folder, "a.sql"));
+                Assert.Equal("a.sql", form.Text);
+
+                ScriptForm opened = main.CreateEditForm();
+                opened.OpenFile(Path.Combine(folder, "a.sql"));
+                Assert.Equal("SELECT '日本語' AS word", opened.EditControl.TextBox.Text);
+
+                ScriptForm grid = main.CreateEditForm();
+                grid.DoQueryScript("SELECT * FROM emp ORDER BY id");
+                grid.SaveFileFromGrid(Path.Combine(folder, "emp.csv"));
+                Encoding shiftJis = Encoding.GetEncoding("Shift_JIS");
+                Assert.Equal("id,name,dept\r\n1,Alice,sales\r\n2,Bob,\r\n3,O'Neil,dev\r\n", File.ReadAllText(Path.Combine(folder, "emp.csv"), shiftJis));
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void EditMenuCopiesAndSelectsTheFocusedGrid()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", "public", "emp", false);
+                form.GridCtrl.Focus();
+                form.GridCtrl.ClearSelection();
+                form.GridCtrl[1, 0].Selected = true;
+                Assert.True(form.IsCallEditActionEnable(ProgramUtility.CallEditActionModes.COPY));
+                TestSupport.Field<ToolStripMenuItem>(main, "_copyMenuItem").PerformClick();
+                Assert.Equal("Alice", Clipboard.GetText());
+
+                TestSupport.Field<ToolStripMenuItem>(main, "_selectAllMenuItem").PerformClick();
+                Assert.Equal(form.GridCtrl.RowCount * 3, form.GridCtrl.SelectedCells.Count);
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
+    }
+}
