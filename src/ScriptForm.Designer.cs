@@ -720,10 +720,11 @@ namespace Oratorio
             {
                 if (_splitContainer.Panel2MinSize == 0)
                 {
+                    // Shown first: Mono ignores SplitterDistance while the panel is collapsed.
+                    _splitContainer.Panel2Collapsed = false;
                     _splitContainer.Panel2MinSize = 20;
                     _splitContainer.SplitterDistance = _splitContainer.ClientSize.Height / 2;
                     _splitContainer.IsSplitterFixed = false;
-                    _splitContainer.Panel2Collapsed = false;
                 }
             }
 

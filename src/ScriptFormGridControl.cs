@@ -12,6 +12,7 @@ namespace Oratorio
     public partial class ScriptFormGridControl : UserControl
     {
         protected volatile bool _cellEdit;
+        private bool _endingEdit;
 
         private DatabaseExecuter _executer;
 
@@ -64,6 +65,13 @@ namespace Oratorio
 
         private void _dataGridView_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            // Under Mono, EndEdit below commits the cell again and raises this event once more;
+            // that inner call is skipped.
+            if (_endingEdit)
+            {
+                return;
+            }
+
             if (_dataGridView.CurrentRow != null)
             {
                 object dataBoundItem = _dataGridView.CurrentRow.DataBoundItem;
@@ -83,7 +91,15 @@ namespace Oratorio
                 }
             }
 
-            _dataGridView.EndEdit();
+            _endingEdit = true;
+            try
+            {
+                _dataGridView.EndEdit();
+            }
+            finally
+            {
+                _endingEdit = false;
+            }
 
             try
             {

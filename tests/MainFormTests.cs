@@ -66,6 +66,7 @@ namespace Oratorio.Tests
                 form.ExecuteScript();
 
                 Assert.Equal("Alice", form.GridCtrl[0, 0].Value);
+                Assert.True(form.GridCtrl.Height > 0);
                 Assert.Contains("SELECT name FROM emp ORDER BY id;", Log(main));
                 Assert.Contains("-- Select 3 row(s).", Log(main));
             }

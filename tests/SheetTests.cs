@@ -38,7 +38,13 @@ namespace Oratorio.Tests
                 DataGridView grid = form.GridCtrl;
                 ScriptFormGridControl control = TestSupport.Find<ScriptFormGridControl>(form, "_gridControl");
 
-                grid[2, RowOf(grid, 50)].Value = "edited";
+                int changes = 0;
+                grid.CellValueChanged += delegate { changes++; };
+                grid.CurrentCell = grid[2, RowOf(grid, 50)];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "edited";
+                grid.EndEdit();
+                Assert.InRange(changes, 1, 2);
                 Assert.Equal("edited", TestSupport.Scalar(database, "SELECT dept FROM emp WHERE id = 50"));
 
                 grid.ClearSelection();
