@@ -273,15 +273,23 @@ namespace Oratorio
             {
                 return;
             }
+            // The column that the dialog's list selects for the typed text: the first name, in
+            // its sorted order, that starts with it.
+            DataGridViewColumn target = null;
             foreach (DataGridViewColumn column in grid.Columns)
             {
-                if (grid.RowCount > 0 && string.Equals(column.Name, dlg.ColumnName, StringComparison.OrdinalIgnoreCase))
+                if (column.Name.StartsWith(dlg.ColumnName, StringComparison.OrdinalIgnoreCase)
+                    && (target == null || string.Compare(column.Name, target.Name) < 0))
                 {
-                    int rowIndex = (grid.CurrentCell != null) ? grid.CurrentCell.RowIndex : 0;
-                    grid.CurrentCell = grid[column.Index, rowIndex];
-                    return;
+                    target = column;
                 }
             }
+            if (target == null || grid.RowCount == 0)
+            {
+                return;
+            }
+            int rowIndex = (grid.CurrentCell != null) ? grid.CurrentCell.RowIndex : 0;
+            grid.CurrentCell = grid[target.Index, rowIndex];
         }
 
         #endregion

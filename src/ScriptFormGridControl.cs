@@ -415,6 +415,9 @@ namespace Oratorio
                         }
                         // Table追加を禁止する
                         _executer.Table.DefaultView.AllowNew = false;
+                        // Under Mono the placeholder holding the current cell already has an
+                        // unsaved row in the table; cancelling it drops the placeholder too.
+                        ((CurrencyManager)_dataGridView.BindingContext[_dataGridView.DataSource]).CancelCurrentEdit();
                         // The count is checked again because turning AllowNew off may already have
                         // removed the placeholder.
                         if (isNewRow && (_dataGridView.Rows.Count > lastindex))

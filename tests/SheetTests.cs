@@ -20,7 +20,7 @@ namespace Oratorio.Tests
 
         static int RowOf(DataGridView grid, object id)
         {
-            return grid.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && Convert.ToInt32(r.Cells[0].Value) == Convert.ToInt32(id)).Index;
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem != null && Convert.ToInt32(r.Cells[0].Value) == Convert.ToInt32(id)).Index;
         }
 
         [Theory]
@@ -38,6 +38,15 @@ namespace Oratorio.Tests
                 DataGridView grid = form.GridCtrl;
                 ScriptFormGridControl control = TestSupport.Find<ScriptFormGridControl>(form, "_gridControl");
 
+                int row = RowOf(grid, 50);
+                grid.CurrentCell = grid[0, grid.NewRowIndex];
+                grid.ClearSelection();
+                grid.Rows[row].Selected = true;
+                Clipboard.SetText("60\tPasted\tp\r\n61\tTwo\t\r\n");
+                Assert.Empty(TestSupport.Answering(() => control.CallEditAction(ProgramUtility.CallEditActionModes.PASTE), f => DialogResult.OK));
+                Assert.Equal("Pasted", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 60"));
+                Assert.Equal("Two", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 61"));
+
                 int changes = 0;
                 grid.CellValueChanged += delegate { changes++; };
                 grid.CurrentCell = grid[2, RowOf(grid, 50)];
@@ -46,13 +55,6 @@ namespace Oratorio.Tests
                 grid.EndEdit();
                 Assert.InRange(changes, 1, 2);
                 Assert.Equal("edited", TestSupport.Scalar(database, "SELECT dept FROM emp WHERE id = 50"));
-
-                grid.ClearSelection();
-                grid.Rows[RowOf(grid, 50)].Selected = true;
-                Clipboard.SetText("60\tPasted\tp\r\n61\tTwo\t\r\n");
-                control.CallEditAction(ProgramUtility.CallEditActionModes.PASTE);
-                Assert.Equal("Pasted", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 60"));
-                Assert.Equal("Two", TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = 61"));
 
                 grid.ClearSelection();
                 grid.Rows[RowOf(grid, 50)].Selected = true;
@@ -170,7 +172,7 @@ namespace Oratorio.Tests
                 form.GridCtrl.CurrentCell = form.GridCtrl[0, 2];
                 TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(main, "_findColumnMenuItem").PerformClick, dialog =>
                 {
-                    ((FindColumnForm)dialog).ColumnName = "DEPT";
+                    ((FindColumnForm)dialog).ColumnName = "De";
                     return DialogResult.OK;
                 });
                 Assert.Equal(2, form.GridCtrl.CurrentCell.ColumnIndex);
