@@ -234,5 +234,24 @@ namespace Oratorio.Tests
                 TestSupport.Close(main);
             }
         }
+
+        [Fact]
+        public void CopyWithTypeCopiesTheSelectedRowsUnderNamesAndTypes()
+        {
+            MainForm main = TestSupport.OpenMainForm("mariadb");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", null, "emp", false);
+                form.GridCtrl.ClearSelection();
+                form.GridCtrl.Rows[0].Selected = true;
+                ScriptFormGridControl control = TestSupport.Find<ScriptFormGridControl>(form, "_gridControl");
+                TestSupport.Field<ToolStripMenuItem>(control, "_copyWithTypeMenuItem").PerformClick();
+                Assert.Equal("id\tname\tdept\r\nINT(2)*\tVARCHAR(80)*\tVARCHAR(40)\r\n1\tAlice\tsales\r\n", Clipboard.GetText());
+            }
+            finally
+            {
+                TestSupport.Close(main);
+            }
+        }
     }
 }
