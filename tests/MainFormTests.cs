@@ -9,23 +9,18 @@ namespace Oratorio.Tests
     /// </summary>
     public class MainFormTests
     {
-        static string Log(MainForm main)
-        {
-            return main.Controls.OfType<ScriptLogControl>().Single().Controls.OfType<RichTextBox>().Single().Text;
-        }
-
         [Fact]
         public void RefreshNodeListsTheTablesOfTheDatabase()
         {
             MainForm main = TestSupport.OpenMainForm("pg");
             try
             {
-                TreeView tree = main.Controls.OfType<ObjectTreeControl>().Single().TreeView;
+                TreeView tree = TestSupport.Tree(main).TreeView;
                 TreeNode root = tree.Nodes[0];
                 Assert.Equal("Database [oradb]", root.Text);
                 Assert.Equal(new[] { "Tables", "Views", "Schemas" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(new[] { "emp", "memo", "sales" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Contains("-- #Update object tree success.", Log(main));
+                Assert.Contains("-- #Update object tree success.", TestSupport.Log(main));
             }
             finally
             {
@@ -67,8 +62,8 @@ namespace Oratorio.Tests
 
                 Assert.Equal("Alice", form.GridCtrl[0, 0].Value);
                 Assert.True(form.GridCtrl.Height > 0);
-                Assert.Contains("SELECT name FROM emp ORDER BY id;", Log(main));
-                Assert.Contains("-- Select 3 row(s).", Log(main));
+                Assert.Contains("SELECT name FROM emp ORDER BY id;", TestSupport.Log(main));
+                Assert.Contains("-- Select 3 row(s).", TestSupport.Log(main));
             }
             finally
             {
@@ -104,7 +99,7 @@ namespace Oratorio.Tests
 
             Assert.False(database.Connected);
             Assert.Null(main.Database);
-            Assert.Empty(main.Controls.OfType<ObjectTreeControl>().Single().TreeView.Nodes);
+            Assert.Empty(TestSupport.Tree(main).TreeView.Nodes);
 
             sheet.EditControl.TextBox.Text = "SELECT 1";
             var shown = TestSupport.Answering(sheet.ExecuteScript, form => DialogResult.OK);

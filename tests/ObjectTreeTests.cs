@@ -11,21 +11,16 @@ namespace Oratorio.Tests
     /// </summary>
     public class ObjectTreeTests
     {
-        static ObjectTreeControl Tree(MainForm main)
-        {
-            return main.Controls.OfType<ObjectTreeControl>().Single();
-        }
-
         static TreeNode SelectTable(MainForm main, string table)
         {
-            TreeView tree = Tree(main).TreeView;
+            TreeView tree = TestSupport.Tree(main).TreeView;
             tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == table);
             return tree.SelectedNode;
         }
 
         static ScriptForm ClickForSheet(MainForm main, string menuItem)
         {
-            TestSupport.Field<ToolStripMenuItem>(Tree(main), menuItem).PerformClick();
+            TestSupport.Field<ToolStripMenuItem>(TestSupport.Tree(main), menuItem).PerformClick();
             return (ScriptForm)main.ActiveMdiChild;
         }
 
@@ -35,7 +30,7 @@ namespace Oratorio.Tests
             MainForm main = TestSupport.OpenMainForm("pg");
             try
             {
-                TreeNode schemas = Tree(main).TreeView.Nodes[0].Nodes[2];
+                TreeNode schemas = TestSupport.Tree(main).TreeView.Nodes[0].Nodes[2];
                 schemas.Expand();
                 TreeNode publicNode = schemas.Nodes.Cast<TreeNode>().Single(n => n.Text == "public");
                 publicNode.Nodes[0].Expand();
@@ -55,7 +50,7 @@ namespace Oratorio.Tests
             MainForm main = TestSupport.OpenMainForm("mariadb");
             try
             {
-                TreeNode schemas = Tree(main).TreeView.Nodes[0].Nodes[2];
+                TreeNode schemas = TestSupport.Tree(main).TreeView.Nodes[0].Nodes[2];
                 var shown = TestSupport.Answering(schemas.Expand, f => DialogResult.OK);
                 Assert.StartsWith("Specified method is not supported.", shown.Single());
                 Assert.False(schemas.IsExpanded);
@@ -110,10 +105,10 @@ namespace Oratorio.Tests
                 Assert.Equal("sales", ClickForSheet(main, "_openMenuItem").Text);
                 Assert.True(ClickForSheet(main, "_newRecordMenuItem").GridCtrl.CurrentRow.IsNewRow);
 
-                TestSupport.Field<ToolStripMenuItem>(Tree(main), "_copyNameMenuItem").PerformClick();
+                TestSupport.Field<ToolStripMenuItem>(TestSupport.Tree(main), "_copyNameMenuItem").PerformClick();
                 Assert.Equal("sales", Clipboard.GetText());
 
-                TestSupport.Field<ToolStripMenuItem>(Tree(main), "_propertyMenuItem").PerformClick();
+                TestSupport.Field<ToolStripMenuItem>(TestSupport.Tree(main), "_propertyMenuItem").PerformClick();
                 TableDefineForm property = (TableDefineForm)main.ActiveMdiChild;
                 DataGridView columns = property.GetSelectedDataGridView();
                 Assert.Equal(new object[] { "id", "sold", "amount" }, columns.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
@@ -134,7 +129,7 @@ namespace Oratorio.Tests
         static string Export(MainForm main, string table, string folder, ExportForm.Formats format, string filter)
         {
             SelectTable(main, table);
-            TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(Tree(main), "_exportMenuItem").PerformClick, dialog =>
+            TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(TestSupport.Tree(main), "_exportMenuItem").PerformClick, dialog =>
             {
                 ExportForm export = (ExportForm)dialog;
                 export.Folder = folder;

@@ -13,11 +13,6 @@ namespace Oratorio.Tests
     /// </summary>
     public class SheetTests
     {
-        static string Log(MainForm main)
-        {
-            return main.Controls.OfType<ScriptLogControl>().Single().Controls.OfType<RichTextBox>().Single().Text;
-        }
-
         static int RowOf(DataGridView grid, object id)
         {
             return grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem != null && Convert.ToInt32(r.Cells[0].Value) == Convert.ToInt32(id)).Index;
@@ -97,12 +92,12 @@ namespace Oratorio.Tests
                 var shown = TestSupport.Answering(form.ExecuteScript, f => DialogResult.No);
                 Assert.Equal(new[] { "Execute success.\r\nCommit transaction?" }, shown);
                 Assert.Equal(0L, Convert.ToInt64(TestSupport.Scalar(database, "SELECT COUNT(*) FROM memo WHERE note = 'tx'")));
-                Assert.Contains("-- #Rollback success.", Log(main));
+                Assert.Contains("-- #Rollback success.", TestSupport.Log(main));
 
                 TestSupport.Answering(form.ExecuteScript, f => DialogResult.Yes);
                 Assert.Equal("two", TestSupport.Scalar(database, "SELECT tag FROM memo WHERE note = 'tx'"));
-                Assert.Contains("-- #Update 1 record(s).", Log(main));
-                Assert.Contains("-- #Commit success.", Log(main));
+                Assert.Contains("-- #Update 1 record(s).", TestSupport.Log(main));
+                Assert.Contains("-- #Commit success.", TestSupport.Log(main));
             }
             finally
             {
@@ -125,7 +120,7 @@ namespace Oratorio.Tests
                 form.EditControl.TextBox.Text = "UPDATE no_such_table SET x = 1";
                 var shown = TestSupport.Answering(form.ExecuteScript, f => DialogResult.OK);
                 Assert.StartsWith("Execute failed.\r\nUPDATE no_such_table SET x = 1\r\n", shown.Single());
-                Assert.Contains("-- #Execute failed. ", Log(main));
+                Assert.Contains("-- #Execute failed. ", TestSupport.Log(main));
             }
             finally
             {

@@ -60,10 +60,20 @@ namespace Oratorio.Tests
             MainForm main = new MainForm();
             main.Show();
             main.Database = Connect(db);
-            ObjectTreeControl tree = main.Controls.OfType<ObjectTreeControl>().Single();
+            ObjectTreeControl tree = Tree(main);
             tree.Database = main.Database;
             tree.RefreshNode();
             return main;
+        }
+
+        public static ObjectTreeControl Tree(MainForm main)
+        {
+            return main.Controls.OfType<ObjectTreeControl>().Single();
+        }
+
+        public static string Log(MainForm main)
+        {
+            return main.Controls.OfType<ScriptLogControl>().Single().Controls.OfType<RichTextBox>().Single().Text;
         }
 
         public static void Close(MainForm main)
