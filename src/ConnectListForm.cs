@@ -138,7 +138,8 @@ namespace Oratorio
 
         private void _settingList_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left)
+            // Like the Connect button, only when it is enabled (not while an attempt runs).
+            if (e.Button == MouseButtons.Left && _loginButton.Enabled)
             {
                 _loginButton_Click(sender, e);
             }
@@ -239,7 +240,11 @@ namespace Oratorio
                     throw new NotSupportedException();
                 }
 
-                Invoke(_connectSuccessDelegate, new object[] { null });
+                // If the dialog was closed meanwhile, the connection is not handed on but closed.
+                if ( this.Visible )
+                    Invoke(_connectSuccessDelegate, new object[] { null });
+                else
+                    _database.Close();
             }
             catch ( DatabaseContextException ex ) {
                 // If the dialog was already hidden, the failure is not reported.

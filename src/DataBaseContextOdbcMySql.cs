@@ -18,7 +18,8 @@ namespace Oratorio
         public override string GetCurrentSchema()
         {
 			string sql = "SELECT SCHEMA()";
-			using (DbDataReader dr = CreateCommand(sql).ExecuteReader())
+			using (DbCommand command = CreateCommand(sql))
+			using (DbDataReader dr = command.ExecuteReader())
 			{
 				if(dr.Read() == false)
 				{

@@ -38,6 +38,12 @@ namespace Oratorio
                 {
                     // ODBC標準では対応していないので何もしない
                 }
+                catch (Exception)
+                {
+                    // The caller gets no context to close, so the opened connection is closed here.
+                    connection.Close();
+                    throw;
+                }
             }
         }
 

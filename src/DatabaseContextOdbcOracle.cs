@@ -132,7 +132,7 @@ namespace Oratorio
 					"	ORDER BY column_id ";
 				}
 				
-				DbCommand cmd = CreateCommand(command);
+				using DbCommand cmd = CreateCommand(command);
 				
 				// Parameters are positional, so owner must be added before table name.
 				if (!isCurrentSchema)
@@ -141,7 +141,7 @@ namespace Oratorio
 				}
 				cmd.Parameters.Add(CreateParameter(null, tableName));
 				
-				DbDataReader r = cmd.ExecuteReader();
+				using DbDataReader r = cmd.ExecuteReader();
 				
 				Dictionary<string, DatabaseColumn> dict = new Dictionary<string, DatabaseColumn>();
 				 
@@ -215,6 +215,8 @@ namespace Oratorio
 					// Keyed by name so the primary key pass can flag the column.
 					dict.Add(c.ColumnName, c);
 				}
+				// Closed before the key query runs on the same connection.
+				r.Close();
 				
 					
 				string command2 =
@@ -246,7 +248,7 @@ namespace Oratorio
 						"	ORDER BY ucc.position ";
 				}
 				
-				DbCommand cmd2 = CreateCommand(command2);
+				using DbCommand cmd2 = CreateCommand(command2);
 				
 				if (!isCurrentSchema)
 				{
@@ -254,7 +256,7 @@ namespace Oratorio
 				}
 				cmd2.Parameters.Add(CreateParameter(null, tableName));
 				
-				DbDataReader r2 = cmd2.ExecuteReader();
+				using DbDataReader r2 = cmd2.ExecuteReader();
 				
 				while (r2.Read())
 				{

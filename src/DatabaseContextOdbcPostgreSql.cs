@@ -15,7 +15,8 @@ namespace Oratorio {
             // PostgreSQL'ではCATALOG指定なし
             string query = "select current_schema()";
 
-            using (System.Data.Common.DbDataReader reader = CreateCommand(query).ExecuteReader()) {
+            using (System.Data.Common.DbCommand command = CreateCommand(query))
+            using (System.Data.Common.DbDataReader reader = command.ExecuteReader()) {
                 // current_schema() can return no row; that case is reported as unsupported rather
                 // than returning a stale cached name.
                 if (!reader.Read()) {
@@ -28,7 +29,8 @@ namespace Oratorio {
 
         public override string[] GetSchemaList() {
             string query = @"SELECT schema_name FROM information_schema.schemata ORDER BY schema_name";
-            using (System.Data.Common.DbDataReader reader = CreateCommand(query).ExecuteReader()) {
+            using (System.Data.Common.DbCommand command = CreateCommand(query))
+            using (System.Data.Common.DbDataReader reader = command.ExecuteReader()) {
                 List<string> results = new List<string>();
                 while (reader.Read()) {
                     results.Add(reader.GetString(0));
@@ -59,14 +61,14 @@ namespace Oratorio {
 
 			// エラーチェック
 			try {
-				System.Data.Common.DbCommand command = CreateCommand(query );
-				// Catalog and schema are always matched with "%", so catalogFilter and
-				// schemaFilter have no effect; only objectFilter narrows the table_name LIKE.
-				command.Parameters.Add(CreateParameter(null, "%"));
-				command.Parameters.Add(CreateParameter(null, "%"));
+				using System.Data.Common.DbCommand command = CreateCommand(query );
+				// Catalog, schema and table each narrow their LIKE; a null catalog or schema
+				// matches all, as a null restriction does in the base class.
+				command.Parameters.Add(CreateParameter(null, catalogFilter ?? "%"));
+				command.Parameters.Add(CreateParameter(null, schemaFilter ?? "%"));
 				command.Parameters.Add(CreateParameter(null, objectFilter));
                 
-				System.Data.Common.DbDataReader reader = command.ExecuteReader();
+				using System.Data.Common.DbDataReader reader = command.ExecuteReader();
 
 				// データベースからデータを取得し結果リストに格納していく
 				List<DatabaseObjectIndex> results = new List<DatabaseObjectIndex>();

@@ -50,11 +50,13 @@ namespace Oratorio
 			{
 				// A DbException is an error raised by the server or the connection. Anything else
 				// thrown during Open is reported as a provider failure.
+				conn.Dispose();
 				throw new DatabaseContextException(
 					"database connect failed", ex);
 			}
 			catch (Exception ex)
 			{
+				conn.Dispose();
 				throw new DatabaseContextException(
 					".NET Managed Provider for Oracle connect failed", ex);
 			}

@@ -158,7 +158,7 @@ namespace Oratorio
 		private void DoUpdate(string sNewState)
 		{
             System.Data.Common.DbConnection cnn = _database.Connection;
-            System.Data.Common.DbCommand cmd = cnn.CreateCommand();
+            using System.Data.Common.DbCommand cmd = cnn.CreateCommand();
 			cmd.CommandText = sNewState;
 			int nCnt = 0;
 			string sText = "";

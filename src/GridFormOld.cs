@@ -53,6 +53,7 @@ namespace Oratorio
 		protected volatile bool _cellEdit;
 		protected string _beforeCellValue;
 		private string m_TargetTable;
+		private string m_TargetSchema;
 		protected bool m_Editable;
 		private string m_sQueryState;
 		private SheetTypes m_SheetType;
@@ -258,7 +259,7 @@ namespace Oratorio
 			DatabaseContextOdbc ctx = _database;
 			System.Data.Common.DbConnection cnn = ctx.Connection;
 			m_sQueryState = sQuery;
-            System.Data.Common.DbCommand cmd = cnn.CreateCommand();
+            using System.Data.Common.DbCommand cmd = cnn.CreateCommand();
 			cmd.CommandText = sQuery;
             System.Data.Common.DbDataReader rs = null;
 			try
@@ -272,8 +273,8 @@ namespace Oratorio
 			}
 
 			DataGridView GridCtrl = this.GridCtrl;
-			// Column metadata is appended to m_aColumn without clearing, so a refresh adds a
-			// second set of entries.
+			// Column metadata starts again with the grid's columns.
+			m_aColumn.Clear();
 			GridCtrl.Rows.Clear();
 			GridCtrl.Columns.Clear();
 
@@ -346,6 +347,7 @@ namespace Oratorio
 		public int DoQueryMetaData(System.Data.DataTable data)
 		{
 			DataGridView GridCtrl = this.GridCtrl;
+			m_aColumn.Clear();
 			GridCtrl.Rows.Clear();
 			GridCtrl.Columns.Clear();
 
@@ -411,6 +413,7 @@ namespace Oratorio
 
 			System.Data.Common.DbConnection cnn = _database.Connection;
 			m_TargetTable = sTable;
+			m_TargetSchema = sSchema;
 			DataGridView GridCtrl = this.GridCtrl;
 
 			string sQualifiedName = sTable;
@@ -493,7 +496,11 @@ namespace Oratorio
 						sData += sRowData;
 					}
 				}
-				Clipboard.SetText(sData);
+				// Cells selected without whole rows give no text, which the clipboard refuses.
+				if (sData.Length > 0)
+				{
+					Clipboard.SetText(sData);
+				}
 			}
 		}
 
@@ -524,8 +531,8 @@ namespace Oratorio
 			if (m_SheetType == SheetTypes.Table)
 			{
                 // The catalog name passes as the database, but DoQueryTable does not use it; the
-                // schema is null, so the table name runs unqualified.
-                DoQueryTable(this._database.CurrentCatalogName, null, m_TargetTable);
+                // table is read again from the schema it was opened with.
+                DoQueryTable(this._database.CurrentCatalogName, m_TargetSchema, m_TargetTable);
 			}
 			else if (m_SheetType == SheetTypes.Query)
 			{
@@ -537,8 +544,8 @@ namespace Oratorio
 
 		private void ctrlDataGrid_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
 		{
-			// Before a row is removed, pending cell edits are pushed. Errors go only to the log,
-			// and the grid keeps the value the database rejected.
+			// Before a row is removed, pending cell edits are pushed. An error is shown, the
+			// rejected values are undone and the row is not removed.
 			if (_cellEdit && _adapter != null)
 			{
 				try
@@ -548,6 +555,9 @@ namespace Oratorio
                 catch (System.Data.Common.DbException ex)
 				{
 					ProgramUtility.WriteLine(ex.ToString());
+					ProgramUtility.ShowError(ex);
+					_dataSet.RejectChanges();
+					e.Cancel = true;
 				}
 			}
 
@@ -560,7 +570,7 @@ namespace Oratorio
 				return;
 			}
 			// Moving to another cell commits the finished edit to the database through the
-			// adapter.
+			// adapter. An error is shown and the rejected values are undone.
 			if (_cellEdit)
 			{
 				try
@@ -570,6 +580,8 @@ namespace Oratorio
                 catch (System.Data.Common.DbException ex)
 				{
 					ProgramUtility.WriteLine(ex.ToString());
+					ProgramUtility.ShowError(ex);
+					_dataSet.RejectChanges();
 				}
 			}
 			ProgramUtility.WriteLine("Current cell changed.");
@@ -622,7 +634,7 @@ namespace Oratorio
 		protected void DoUpdate(string sNewState)
 		{
             System.Data.Common.DbConnection cnn = _database.Connection;
-            System.Data.Common.DbCommand cmd = cnn.CreateCommand();
+            using System.Data.Common.DbCommand cmd = cnn.CreateCommand();
 			cmd.CommandText = sNewState;
 			int nCnt = 0;
 			try
@@ -652,7 +664,7 @@ namespace Oratorio
 		private void ctrlDataGrid_UserDeletedRow(object sender, DataGridViewRowEventArgs e)
 		{
 			// Runs after the row leaves the DataTable, so Update sends its DELETE. This happens
-			// even when no cell was edited.
+			// even when no cell was edited. A refused DELETE is shown and the row comes back.
 			if (_adapter != null)
 			{
 				try
@@ -662,6 +674,8 @@ namespace Oratorio
                 catch (System.Data.Common.DbException ex)
 				{
 					ProgramUtility.WriteLine(ex.ToString());
+					ProgramUtility.ShowError(ex);
+					_dataSet.RejectChanges();
 				}
 			}
 		}

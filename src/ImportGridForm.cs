@@ -176,7 +176,7 @@ namespace Oratorio
 			// INSERT 文を取得
 			DataGridView grid = _dataGridView;
 			
-			DbCommand command2 = Database.CreateCommand(insertCommandText);
+			using DbCommand command2 = Database.CreateCommand(insertCommandText);
 			
 			for (int i = 0; i < grid.Rows.Count; i++)
 			{

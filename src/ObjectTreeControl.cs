@@ -927,8 +927,9 @@ namespace Oratorio
             filter = filter.Trim();
             // A blank filter, or the bare keyword WHERE, means no filter. Any other text is
             // appended verbatim. For example, "WHERE ID = 1" gives SELECT * FROM EMP WHERE ID = 1.
+            // The table is read from the node's schema when it has one, e.g. "other.EMP".
             if (filter.Length == 0 || filter.Equals("WHERE", StringComparison.OrdinalIgnoreCase)) filter = "";
-            string sql = "SELECT * FROM " + nodeName;
+            string sql = "SELECT * FROM " + (string.IsNullOrEmpty(nodeData.Schema) ? nodeName : nodeData.Schema + "." + nodeName);
             if (filter.Length > 0) sql = sql + " " + filter;
 
             try

@@ -87,7 +87,7 @@ namespace Oratorio
                 return null;
             }
             string tnsFileText = "";
-            StreamReader sr = File.OpenText(tnsPath);
+            using StreamReader sr = File.OpenText(tnsPath);
             while(sr.EndOfStream == false)
             {
                 string strLine = sr.ReadLine(); 

@@ -17,7 +17,8 @@ namespace Oratorio
     public void Report(Form form)
     {
       string message = Message;
-      if(this.GetBaseException() != null)
+      // Without an inner exception the base exception is this one, whose message is shown already.
+      if(this.GetBaseException() != this)
       {
         message += "\r\n";
         message += this.GetBaseException().Message;

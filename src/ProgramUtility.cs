@@ -350,6 +350,10 @@ namespace Oratorio
             // itself. Only children whose ContainsFocus is true are followed, and null is returned
             // when none is found.
             Control active = form.ActiveControl;
+            if (active == null)
+            {
+                return null;
+            }
 
             List<Control> searchList = new List<Control>();
             searchList.Add(active);
@@ -498,10 +502,10 @@ namespace Oratorio
         }
 
         /// <summary>
-        /// アセンブリのタイトルを返します。
+        /// アセンブリ属性の値（タイトルなど）を返します。
         /// </summary>
         /// <param name="attrType">属性の型</param>
-        /// <returns>タイトル。属性が無い場合は null</returns>
+        /// <returns>属性の値。属性が無い場合は null</returns>
         public static string GetAssemblyAttribute(Type attrType)
         {
             // Reads only the first matching attribute of the executing assembly, and returns null
@@ -512,9 +516,16 @@ namespace Oratorio
                 return null;
             }
 
-            AssemblyTitleAttribute title = (AssemblyTitleAttribute)attrs[0];
-
-            return title.Title;
+            // Each assembly information attribute holds its text in its one string property, e.g.
+            // AssemblyTitleAttribute.Title or AssemblyProductAttribute.Product.
+            foreach (PropertyInfo property in attrs[0].GetType().GetProperties())
+            {
+                if (property.PropertyType == typeof(string))
+                {
+                    return (string)property.GetValue(attrs[0], null);
+                }
+            }
+            return null;
         }
     }
 }

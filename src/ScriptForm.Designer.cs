@@ -677,6 +677,7 @@ namespace Oratorio
                 {
                     adapter.InsertCommand = commandBuilder.GetInsertCommand();
                     _gridControl.GridView.ReadOnly = false;
+                    _gridControl.GridView.AllowUserToAddRows = true;
 
                     executer.Table.DefaultView.AllowNew = true;
 
@@ -827,7 +828,13 @@ namespace Oratorio
                     object value = row.Cells[i].Value;
                     if (value != null)
                     {
-                        subBuffer.Append(value.ToString());
+                        // A value holding a comma, quote or line break is quoted, its quotes doubled.
+                        string text = value.ToString();
+                        if (text.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) >= 0)
+                        {
+                            text = "\"" + text.Replace("\"", "\"\"") + "\"";
+                        }
+                        subBuffer.Append(text);
                     }
                 }
                 subBuffer.Append("\r\n");
@@ -906,7 +913,7 @@ namespace Oratorio
                 ProgramUtility.ShowError(this, "Warning: Grid is empty.");
                 return;
             }
-            FindTextForm findForm = new FindTextForm();
+            using FindTextForm findForm = new FindTextForm();
             bool reSearch = false;
 
             while (true)
@@ -948,7 +955,7 @@ namespace Oratorio
                         startColumn = 0;
                         startRow++;
                     }
-                    if (startRow + 1 == grid.RowCount)
+                    if (startRow == grid.RowCount || startRow == grid.NewRowIndex)
                     {
                         if (MessageBox.Show(this, "Search grid head?",
                             Application.ProductName, MessageBoxButtons.YesNo) != DialogResult.Yes)

@@ -284,10 +284,10 @@ namespace Oratorio
                         }
                         object val = cell.Value;
                         string text = (val == null) ? "" : val.ToString();
-                        // Only a value that begins with a quote is wrapped, with its inner quotes
-                        // doubled, so pasting it back through ImportCsv gives the same text. For
-                        // "x" the output is """x""".
-                        if (text.StartsWith("\""))
+                        // A value that begins with a quote or holds a tab or line break is wrapped,
+                        // with its inner quotes doubled, so pasting it back through ImportCsv gives
+                        // the same text. For "x" the output is """x""".
+                        if (text.StartsWith("\"") || text.IndexOfAny(new char[] { '\t', '\r', '\n' }) >= 0)
                         {
                             text = text.Replace("\"", "\"\"");
                             text = "\"" + text + "\"";
@@ -325,7 +325,7 @@ namespace Oratorio
                     }
                     object val = cell.Value;
                     string text = (val == null) ? "" : val.ToString();
-                    if (text.StartsWith("\""))
+                    if (text.StartsWith("\"") || text.IndexOfAny(new char[] { '\t', '\r', '\n' }) >= 0)
                     {
                         text = text.Replace("\"", "\"\"");
                         text = "\"" + text + "\"";

@@ -73,7 +73,7 @@ namespace Oratorio
 
 		private void _saveAsMenuItem_Click(object sender, EventArgs e)
 		{
-			SaveFileDialog form = new SaveFileDialog();
+			using SaveFileDialog form = new SaveFileDialog();
 			form.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
 			form.Filter = "Log Files (*.log)|*.log|All Files (*.*)|*.*";
 			form.FileName = "script.log";
@@ -95,6 +95,9 @@ namespace Oratorio
 				}
 			}
 			catch(System.IO.IOException ex) {
+				ProgramUtility.ShowError(ex);
+			}
+			catch(UnauthorizedAccessException ex) {
 				ProgramUtility.ShowError(ex);
 			}
 		}

@@ -31,12 +31,12 @@ namespace Oratorio
 		/// <returns></returns>
 		public override string[] GetSchemaList()
 		{
-			DbCommand command = this.Connection.CreateCommand();
+			using DbCommand command = this.Connection.CreateCommand();
 			command.CommandText =
 				"SELECT * FROM information_schema.schemata ORDER BY schema_name";
 			try
 			{
-				DbDataReader reader = command.ExecuteReader();
+				using DbDataReader reader = command.ExecuteReader();
 				List<string> list = new List<string>();
 				while (reader.Read())
 				{
@@ -51,6 +51,10 @@ namespace Oratorio
 			{
 				throw new DatabaseContextException("Get schema list failed.", ex);
 			}
+			catch (DbException ex)
+			{
+				throw new DatabaseContextException("Get schema list failed.", ex);
+			}
 		}
 		/// <summary>
 		/// カレントスキーマ名を取得します。
@@ -60,12 +64,12 @@ namespace Oratorio
 		{
 			try
 			{
-				DbCommand command = this.Connection.CreateCommand();
+				using DbCommand command = this.Connection.CreateCommand();
 				// schema_id() with no argument gives the default schema of the connected user.
 				command.CommandText =
 					"SELECT name FROM sys.schemas WHERE schema_id = schema_id()";
 
-				DbDataReader reader = command.ExecuteReader();
+				using DbDataReader reader = command.ExecuteReader();
 				if (!reader.Read())
 				{
 					// NotSupportedException is not a DbException, so it leaves this method without
@@ -443,8 +447,8 @@ namespace Oratorio
 			}
 
 			// Moving one cell past the current cell keeps a repeated search from returning the
-			// same match. Past the last column it moves to column 0 of the next row. Landing on
-			// the last row restarts at cell (0,0).
+			// same match. Past the last column it moves to column 0 of the next row. Past the
+			// last row it restarts at cell (0,0).
 			if (searchNext)
 			{
 				++startColumn;
@@ -453,7 +457,7 @@ namespace Oratorio
 					startColumn = 0;
 					++startRow;
 				}
-				if (startRow + 1 == dataGridView.RowCount)
+				if (startRow == dataGridView.RowCount)
 				{
 					startColumn = 0;
 					startRow = 0;
@@ -530,7 +534,7 @@ namespace Oratorio
 					this, "Warning: Grid is empty.", null);
 				return;
 			}
-			FindTextForm formFindText = new FindTextForm();
+			using FindTextForm formFindText = new FindTextForm();
 			bool searchNext = false;
 			while (true)
 			{

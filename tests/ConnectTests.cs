@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -114,6 +116,36 @@ namespace Oratorio.Tests
             saved.Load();
             Assert.Equal("orapass", saved[1].Pwd);
             Assert.Equal(1, Properties.Settings.Default.LatestSettingIndex);
+        }
+
+        [Fact]
+        public void ConnectAttemptIsNotRepeatedAndIsClosedWhenCancelled()
+        {
+            TestSupport.NewSettingsHome();
+            ConnectSettingStore store = new ConnectSettingStore();
+            store.Add(PostgreSqlSetting("slow"));
+            store[0].SettingOptions = "ConnSettings=SELECT pg_sleep(1)";
+            store.Save();
+
+            ConnectListForm form = new ConnectListForm();
+            form.Show();
+            ListView list = TestSupport.Find<ListView>(form, "_settingList");
+            list.SelectedIndices.Add(0);
+            TestSupport.Find<TextBox>(form, "_userIdText").Text = "orauser";
+            TestSupport.Find<TextBox>(form, "_passwordText").Text = "orapass";
+            TestSupport.Find<Button>(form, "_loginButton").PerformClick();
+            Thread attempt = TestSupport.Field<Thread>(form, "_connectThread");
+
+            form.GetType().GetMethod("_settingList_MouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(form, new object[] { list, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+            Assert.Same(attempt, TestSupport.Field<Thread>(form, "_connectThread"));
+
+            TestSupport.Find<Button>(form, "_cancelButton").PerformClick();
+            while (attempt.IsAlive)
+            {
+                Application.DoEvents();
+            }
+            Assert.False(form.Database.Connected);
         }
     }
 }

@@ -87,15 +87,24 @@ namespace Oratorio.Tests
         {
             using (DatabaseContextOdbc database = TestSupport.Connect(db))
             {
-                DatabaseObjectIndex[] indexes = database.GetIndexList(database.CurrentCatalogName, database.CurrentSchemaName, "emp");
-                DatabaseObjectIndex key = indexes.Single(i => i.ObjectName == primaryKey);
-                DatabaseObjectIndex byName = indexes.Single(i => i.ObjectName == "emp_name_idx");
-                Assert.Equal(2, indexes.Length);
-                Assert.True(key.IsUnique);
-                Assert.Equal(new[] { "id" }, key.ColumnList.Select(c => c.ColumnName));
-                Assert.False(byName.IsUnique);
-                Assert.Equal(new[] { "name", "dept" }, byName.ColumnList.Select(c => c.ColumnName));
-                Assert.Equal(new[] { 0, 1 }, byName.ColumnList.Select(c => c.Index));
+                // On PostgreSQL, other.emp has an index named emp_pkey as well.
+                if (db == "pg") TestSupport.CreateOtherSchema(database);
+                try
+                {
+                    DatabaseObjectIndex[] indexes = database.GetIndexList(database.CurrentCatalogName, database.CurrentSchemaName, "emp");
+                    DatabaseObjectIndex key = indexes.Single(i => i.ObjectName == primaryKey);
+                    DatabaseObjectIndex byName = indexes.Single(i => i.ObjectName == "emp_name_idx");
+                    Assert.Equal(2, indexes.Length);
+                    Assert.True(key.IsUnique);
+                    Assert.Equal(new[] { "id" }, key.ColumnList.Select(c => c.ColumnName));
+                    Assert.False(byName.IsUnique);
+                    Assert.Equal(new[] { "name", "dept" }, byName.ColumnList.Select(c => c.ColumnName));
+                    Assert.Equal(new[] { 0, 1 }, byName.ColumnList.Select(c => c.Index));
+                }
+                finally
+                {
+                    if (db == "pg") TestSupport.DropOtherSchema(database);
+                }
             }
         }
 

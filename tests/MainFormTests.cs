@@ -82,6 +82,17 @@ namespace Oratorio.Tests
                 DataGridView grid = form.GetSelectedDataGridView();
                 Assert.Equal(new object[] { "id", "name", "dept" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
                 Assert.Equal("2", grid[4, 1].Value);
+
+                // A repeated find goes on along the last row.
+                grid.CurrentCell = grid[0, 2];
+                int step = 0;
+                TestSupport.Answering(form.ShowFindForm, dialog =>
+                {
+                    ((FindTextForm)dialog).TargetText = ++step == 1 ? "dept" : "varchar";
+                    return step <= 2 ? DialogResult.OK : DialogResult.Cancel;
+                });
+                Assert.Equal(1, grid.CurrentCell.ColumnIndex);
+                Assert.Equal(2, grid.CurrentCell.RowIndex);
             }
             finally
             {

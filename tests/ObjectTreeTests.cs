@@ -126,9 +126,9 @@ namespace Oratorio.Tests
             }
         }
 
-        static string Export(MainForm main, string table, string folder, ExportForm.Formats format, string filter)
+        static string Export(MainForm main, TreeNode table, string folder, ExportForm.Formats format, string filter)
         {
-            SelectTable(main, table);
+            table.TreeView.SelectedNode = table;
             TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(TestSupport.Tree(main), "_exportMenuItem").PerformClick, dialog =>
             {
                 ExportForm export = (ExportForm)dialog;
@@ -137,7 +137,7 @@ namespace Oratorio.Tests
                 export.Filter = filter;
                 return DialogResult.OK;
             });
-            return File.ReadAllText(Path.Combine(folder, table + "." + format.ToString().ToLower()), Encoding.Default);
+            return File.ReadAllText(Path.Combine(folder, table.Text + "." + format.ToString().ToLower()), Encoding.Default);
         }
 
         [Theory]
@@ -150,16 +150,37 @@ namespace Oratorio.Tests
             {
                 string folder = TestSupport.NewFolder();
                 Assert.Equal("\"[note]\",\"[tag]\"\r\n\"plain\",\"\"\r\n",
-                    Export(main, "memo", folder, ExportForm.Formats.CSV, "WHERE note = 'plain'"));
+                    Export(main, SelectTable(main, "memo"), folder, ExportForm.Formats.CSV, "WHERE note = 'plain'"));
                 Assert.Equal("\"[note]\"\t\"[tag]\"\r\n\"say \"\"hi\"\"\"\t\"a\"\r\n",
-                    Export(main, "memo", folder, ExportForm.Formats.TSV, "WHERE tag = 'a'"));
-                string sql = Export(main, "emp", folder, ExportForm.Formats.SQL, "WHERE ");
+                    Export(main, SelectTable(main, "memo"), folder, ExportForm.Formats.TSV, "WHERE tag = 'a'"));
+                string sql = Export(main, SelectTable(main, "emp"), folder, ExportForm.Formats.SQL, "WHERE ");
                 Assert.Equal(3, sql.Split(new[] { "INSERT INTO emp\r\n(\r\n\tid,\r\n\tname,\r\n\tdept\r\n)\r\nVALUES\r\n(" }, System.StringSplitOptions.None).Length - 1);
                 Assert.Contains("\r\n\t'2',\r\n\t'Bob',\r\n\tNULL\r\n)\r\n;\r\n", sql);
                 Assert.Contains("\r\n\t'O''Neil',", sql);
             }
             finally
             {
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void ExportOfATableUnderASchemaNodeReadsThatSchema()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            TestSupport.CreateOtherSchema(main.Database);
+            try
+            {
+                TreeNode schemas = TestSupport.Tree(main).TreeView.Nodes[0].Nodes[2];
+                schemas.Expand();
+                TreeNode tables = schemas.Nodes.Cast<TreeNode>().Single(n => n.Text == "other").Nodes[0];
+                tables.Expand();
+                Assert.Equal("\"[id]\",\"[name]\"\r\n\"7\",\"Other\"\r\n",
+                    Export(main, tables.Nodes[0], TestSupport.NewFolder(), ExportForm.Formats.CSV, ""));
+            }
+            finally
+            {
+                TestSupport.DropOtherSchema(main.Database);
                 TestSupport.Close(main);
             }
         }

@@ -31,5 +31,32 @@ namespace Oratorio.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void SaveAsReportsAFileThatCannotBeWritten()
+        {
+            MainForm main = new MainForm();
+            main.Show();
+            try
+            {
+                ScriptLogControl log = main.Controls.OfType<ScriptLogControl>().Single();
+                // Root may write nearly anywhere, but not into /sys.
+                var shown = TestSupport.Answering(TestSupport.Field<ToolStripMenuItem>(log, "_saveAsMenuItem").PerformClick, dialog =>
+                {
+                    if (dialog.Text != "Save As")
+                    {
+                        return DialogResult.Yes;
+                    }
+                    dialog.Controls.OfType<ComboBox>().Single(c => c.Text == "script.log").Text = "/sys/kernel/notes";
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                    return DialogResult.OK;
+                });
+                Assert.StartsWith("Access to the path \"/sys/kernel/notes.log\" is denied.", shown.Last());
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using Oratorio.Properties;
 using Xunit;
 
@@ -90,6 +91,14 @@ namespace Oratorio.Tests
 
             Assert.Single(Directory.GetFiles(home, "user.config", SearchOption.AllDirectories));
             Assert.Equal(3, new Settings().LatestSettingIndex);
+
+            Settings changed = new Settings();
+            changed.LatestSettingName = "pg";
+            changed.Save();
+            Assert.Equal(3, new Settings().LatestSettingIndex);
+
+            // The program's own company and product name its settings folders.
+            Assert.Equal("Oratorio", ProgramUtility.GetAssemblyAttribute(typeof(AssemblyProductAttribute)));
         }
     }
 }

@@ -65,6 +65,71 @@ namespace Oratorio.Tests
         }
 
         [Fact]
+        public void CopiedRowPastesBackWhenAValueHoldsALineBreakAndATab()
+        {
+            MainForm main = TestSupport.OpenMainForm("pg");
+            DatabaseContext database = main.Database;
+            TestSupport.Execute(database, "INSERT INTO memo VALUES (?, 'nl')", "two\r\nlines\tx");
+            try
+            {
+                ScriptForm form = main.CreateGridForm("oradb", "public", "memo", false);
+                DataGridView grid = form.GridCtrl;
+                ScriptFormGridControl control = TestSupport.Find<ScriptFormGridControl>(form, "_gridControl");
+                grid.CurrentCell = grid[0, grid.NewRowIndex];
+                grid.ClearSelection();
+                grid.Rows.Cast<DataGridViewRow>().Single(r => "nl".Equals(r.Cells[1].Value)).Selected = true;
+                control.CallEditAction(ProgramUtility.CallEditActionModes.COPY);
+                TestSupport.Answering(() => control.CallEditAction(ProgramUtility.CallEditActionModes.PASTE), f => DialogResult.OK);
+                Assert.Equal(2L, Convert.ToInt64(TestSupport.Scalar(database, "SELECT COUNT(*) FROM memo WHERE note = ? AND tag = 'nl'", "two\r\nlines\tx")));
+            }
+            finally
+            {
+                TestSupport.Execute(database, "DELETE FROM memo WHERE note LIKE 'two%' OR note = 'lines'");
+                TestSupport.Close(main);
+            }
+        }
+
+        [Fact]
+        public void OldGridSheetRefreshesItsSchemaTableCopiesCellsAndReportsRejectedEdits()
+        {
+            DatabaseContextOdbc database = TestSupport.Connect("pg");
+            TestSupport.CreateOtherSchema(database);
+            GridFormOld form = new GridFormOld(database, GridFormOld.SheetTypes.Table);
+            form.Show();
+            try
+            {
+                form.DoQueryTable("oradb", "other", "emp");
+                form.OnDataRefresh(null, EventArgs.Empty);
+                DataGridView grid = form.GridCtrl;
+                Assert.Equal(7, Convert.ToInt32(grid[0, 0].Value));
+
+                Clipboard.SetText("before");
+                grid.ClearSelection();
+                grid[0, 0].Selected = true;
+                grid[1, 0].Selected = true;
+                form.OnEditCopy(null, EventArgs.Empty);
+                Assert.Equal("before", Clipboard.GetText());
+
+                form.DoQueryTable("oradb", "public", "emp");
+                object name = grid[1, 0].Value;
+                grid.CurrentCell = grid[1, 0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "longer than twenty characters";
+                grid.EndEdit();
+                var shown = TestSupport.Answering(() => grid.CurrentCell = grid[1, 1], f => DialogResult.OK);
+                Assert.Contains("value too long", shown.Single());
+                Assert.Equal(name, grid[1, 0].Value);
+                Assert.Equal(name, TestSupport.Scalar(database, "SELECT name FROM emp WHERE id = ?", grid[0, 0].Value));
+            }
+            finally
+            {
+                form.Close();
+                TestSupport.DropOtherSchema(database);
+                database.Close();
+            }
+        }
+
+        [Fact]
         public void TableWithoutKeyCannotDeleteRows()
         {
             MainForm main = TestSupport.OpenMainForm("pg");
@@ -200,6 +265,10 @@ namespace Oratorio.Tests
                 grid.SaveFileFromGrid(Path.Combine(folder, "emp.csv"));
                 Encoding shiftJis = Encoding.GetEncoding("Shift_JIS");
                 Assert.Equal("id,name,dept\r\n1,Alice,sales\r\n2,Bob,\r\n3,O'Neil,dev\r\n", File.ReadAllText(Path.Combine(folder, "emp.csv"), shiftJis));
+
+                grid.DoQueryScript("SELECT note, tag FROM memo WHERE tag = 'a'");
+                grid.SaveFileFromGrid(Path.Combine(folder, "memo.csv"));
+                Assert.Equal("note,tag\r\n\"say \"\"hi\"\"\",a\r\n", File.ReadAllText(Path.Combine(folder, "memo.csv"), shiftJis));
             }
             finally
             {
@@ -218,6 +287,7 @@ namespace Oratorio.Tests
                 form.GridCtrl.ClearSelection();
                 form.GridCtrl[1, 0].Selected = true;
                 Assert.True(form.IsCallEditActionEnable(ProgramUtility.CallEditActionModes.COPY));
+                Assert.False(new ScriptForm(main.Database, ScriptForm.SheetTypes.Query).IsCallEditActionEnable(ProgramUtility.CallEditActionModes.COPY));
                 TestSupport.Field<ToolStripMenuItem>(main, "_copyMenuItem").PerformClick();
                 Assert.Equal("Alice", Clipboard.GetText());
 

@@ -53,6 +53,23 @@ namespace Oratorio.Tests
         }
 
         /// <summary>
+        /// On PostgreSQL, the schema "other" holding its own table emp (one row, id 7). The test
+        /// drops it again with DropOtherSchema.
+        /// </summary>
+        public static void CreateOtherSchema(DatabaseContext database)
+        {
+            DropOtherSchema(database);
+            Execute(database, "CREATE SCHEMA other");
+            Execute(database, "CREATE TABLE other.emp (id integer PRIMARY KEY, name varchar(20))");
+            Execute(database, "INSERT INTO other.emp VALUES (7, 'Other')");
+        }
+
+        public static void DropOtherSchema(DatabaseContext database)
+        {
+            Execute(database, "DROP SCHEMA IF EXISTS other CASCADE");
+        }
+
+        /// <summary>
         /// A main window connected to the test database, as Database > Connect leaves it.
         /// </summary>
         public static MainForm OpenMainForm(string db)

@@ -64,6 +64,7 @@ namespace Oratorio.Properties
             }
             documentElement = node2;
 
+            node2 = null;
             foreach(XmlNode node3 in documentElement.ChildNodes)
             {
                 if(node3.Name == settingNodeName)

@@ -83,33 +83,33 @@ namespace Oratorio.Properties
         public override void SetPropertyValues(SettingsContext context, SettingsPropertyValueCollection values)
         {
             IDictionary<string, string> dictionary = new Dictionary<string, string>();
+            bool dirty = false;
             foreach(SettingsPropertyValue value in values)
             {
                 SettingsProperty property = value.Property;
                 bool userScoped = property.Attributes[typeof(UserScopedSettingAttribute)] is UserScopedSettingAttribute;
-                if(value.IsDirty == true)
+                // The file is written whole, so every user setting goes in, changed or not.
+                dirty |= value.IsDirty;
+                if(userScoped)
                 {
-                    if(userScoped)
+                    String serializedValue = String.Empty;
+                    if(value.SerializedValue is string)
                     {
-                        String serializedValue = String.Empty;
-                        if(value.SerializedValue is string)
-                        {
-                            serializedValue = value.SerializedValue as string;
-                        }
-                        else if(property.SerializeAs == SettingsSerializeAs.Binary)
-                        {
-                            if(value.SerializedValue is byte[])
-                            {
-                                serializedValue = Convert.ToBase64String(value.SerializedValue as byte[]);
-                            }
-                        }
-                        dictionary[property.Name] = serializedValue;
-                        
-                        value.IsDirty = false;
+                        serializedValue = value.SerializedValue as string;
                     }
+                    else if(property.SerializeAs == SettingsSerializeAs.Binary)
+                    {
+                        if(value.SerializedValue is byte[])
+                        {
+                            serializedValue = Convert.ToBase64String(value.SerializedValue as byte[]);
+                        }
+                    }
+                    dictionary[property.Name] = serializedValue;
+                    
+                    value.IsDirty = false;
                 }
             }
-            if(dictionary.Count > 0)
+            if(dirty && dictionary.Count > 0)
             {
                 XmlDocument document = _utility.ConvertSettingsToXml(dictionary, this._settingNodeName);
                 string path = Path.Combine(this._settingFolder, this._settingFileName);
