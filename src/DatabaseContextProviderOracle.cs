@@ -62,7 +62,17 @@ namespace Oratorio
 			}
 
 			// コンテキストを生成して返す
-			DatabaseContextProviderOracle context = new DatabaseContextProviderOracle(conn);
+			DatabaseContextProviderOracle context;
+			try
+			{
+				context = new DatabaseContextProviderOracle(conn);
+			}
+			catch (Exception)
+			{
+				// The schema query in the constructor failed; no context holds the session.
+				conn.Dispose();
+				throw;
+			}
 
 			return context;
 		}
