@@ -97,7 +97,7 @@ namespace Oratorio.Tests
             changed.Save();
             Assert.Equal(3, new Settings().LatestSettingIndex);
 
-            // The program's own company and product name its settings folders.
+            // GetAssemblyAttribute reads attributes other than the title too.
             Assert.Equal("Oratorio", ProgramUtility.GetAssemblyAttribute(typeof(AssemblyProductAttribute)));
         }
     }
