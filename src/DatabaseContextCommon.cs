@@ -231,7 +231,6 @@ namespace Oratorio
 				throw new DatabaseContextException("Get schema information failed.", ex);
 			}
 
-			int count = cols.Columns.Count;
 			int colIndex = 0;
 
 			foreach (System.Data.DataRow row in cols.Rows)

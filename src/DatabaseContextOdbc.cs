@@ -100,32 +100,27 @@ namespace Oratorio
             if (driver.StartsWith("SQORA"))
             {
                 // Oracle
-                DatabaseContextOdbcOracle context = new DatabaseContextOdbcOracle(connection);
-                return context;
+                return new DatabaseContextOdbcOracle(connection);
             }
             else if (driver.StartsWith("SQLNCLI") || driver.StartsWith("SQLSRV32"))
             {
                 // MS SQL Server
-                DatabaseContextOdbcMsSqlServer context = new DatabaseContextOdbcMsSqlServer(connection);
-                return context;
+                return new DatabaseContextOdbcMsSqlServer(connection);
             }
             else if (driver.StartsWith("MYSQL"))
             {
                 // MySQL
-                DatabaseContextOdbcMySql context = new DatabaseContextOdbcMySql(connection);
-                return context;
+                return new DatabaseContextOdbcMySql(connection);
             }
             else if (driver.StartsWith("PSQLODBC"))
             {
                 // PostgreSQL
-                DatabaseContextOdbcPostgreSql context = new DatabaseContextOdbcPostgreSql(connection);
-                return context;
+                return new DatabaseContextOdbcPostgreSql(connection);
             }
             else
             {
                 // その他
-                DatabaseContextOdbc context = new DatabaseContextOdbc(connection);
-                return context;
+                return new DatabaseContextOdbc(connection);
             }
         }
 

@@ -152,8 +152,7 @@ namespace Oratorio
 
             // There is no column lookup here, so catalog and schema are not used and no database
             // call is made.
-            string sReturn = "SELECT * FROM " + table;
-            return sReturn;
+            return "SELECT * FROM " + table;
         }
 
         /// <summary>

@@ -449,8 +449,6 @@ namespace Oratorio
                 System.Windows.Forms.TreeNodeCollection childNodes = node.Nodes;
                 // The schema list is also loaded only once, replacing its reload placeholder.
                 if (childNodes.Count == 1 && ObjectTreeData.IsReloadNode(childNodes[0])) {
-                    string catalog = this._database.CurrentCatalogName; 
-
                     string[] schemaNames = null;
                     try {
                         schemaNames = this._database.GetSchemaList();
@@ -813,8 +811,7 @@ namespace Oratorio
                 data.Append(sb2);
             }
             //戻り値
-            string dataValue = sb.Append(data).ToString();
-            return dataValue;
+            return sb.Append(data).ToString();
         }
 
         /// <summary>
@@ -876,8 +873,7 @@ namespace Oratorio
                 data.Append(")\r\n;\r\n\r\n");
             }
             //戻り値
-            string dataValue = data.ToString();
-            return dataValue;
+            return data.ToString();
         }
 
         /// <summary>
@@ -899,7 +895,7 @@ namespace Oratorio
             string filter = dlg.Filter;
             // File fullpath
             string filePath = System.IO.Path.Combine(folder, nodeName);
-            ExportForm.Formats format = (ExportForm.Formats)dlg.Format;
+            ExportForm.Formats format = dlg.Format;
             switch (format)
             {
                 case ExportForm.Formats.CSV:

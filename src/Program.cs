@@ -58,8 +58,8 @@ namespace Oratorio
         public static List<string> GetOracleTnsList()
         {
             List<string> tnsList = new List<string>();
-            RegistryKey registoryKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ORACLE\HOME0");
-            if(registoryKey == null)
+            RegistryKey registryKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\ORACLE\HOME0");
+            if(registryKey == null)
             {
                 return null;
             }
@@ -67,8 +67,8 @@ namespace Oratorio
             try
             {
                 oracleHome
-                    = registoryKey.GetValue("ORACLE_HOME") != null
-                    ? registoryKey.GetValue("ORACLE_HOME").ToString()
+                    = registryKey.GetValue("ORACLE_HOME") != null
+                    ? registryKey.GetValue("ORACLE_HOME").ToString()
                     : null;
                 if(oracleHome == null)
                 {
@@ -77,7 +77,7 @@ namespace Oratorio
             }
             finally
             {
-                registoryKey.Close();
+                registryKey.Close();
             }
             string adminDir = Path.Combine(oracleHome, @"network\ADMIN");
             string tnsPath = Path.Combine(adminDir, "tnsnames.ora");

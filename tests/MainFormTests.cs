@@ -5,7 +5,7 @@ using Xunit;
 namespace Oratorio.Tests
 {
     /// <summary>
-    /// The main window's jobs on the test PostgreSQL database.
+    /// What the main window does, on the test PostgreSQL database.
     /// </summary>
     public class MainFormTests
     {
