@@ -365,7 +365,7 @@ namespace Oratorio
 
                 if (child.Focused)
                 {
-                    WriteLine("FindForcus=" + child.GetType().Name);
+                    WriteLine("FindFocus=" + child.GetType().Name);
                     return child;
                 }
                 else if (child.ContainsFocus)
